@@ -361,6 +361,11 @@ public class InGameGenLab: MonoBehaviour{
 		ClearSol();
 		
 		DrawSolution();
+		
+		// The hint's button hides until Update's timers have run out.
+		GlobalVars.IsSolutionPlaying = true;
+		GlobalVars.CanUseSol = false;
+		BtnSol.SetActiveRecursively(false);
 		 
 	}
 	

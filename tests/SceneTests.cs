@@ -136,6 +136,31 @@ public class SceneTests : Fresh
 	}
 
 	[Fact]
+	public void HintMarksAPathToTheGoalForItsDurationThenComesBack()
+	{
+		Engine.Load("Scene2");
+		Engine.Handle("walk 2 3");
+		Engine.Handle("frame " + GlobalVars.TimeBetweenSolutions);
+		Assert.NotNull(GameObject.Find("BtnSol"));
+		Engine.Handle("tap Maze Solve");
+		Assert.Null(GameObject.Find("BtnSol"));
+		Assert.False(GlobalVars.CanUseSol);
+		HashSet<(int, int)> path = GameObject.scene.Where(marker => marker.name == "CubeSol(Clone)").Select(Cell).ToHashSet();
+		Assert.Equal(path, GameObject.scene.Where(marker => marker.name == "MapSol(Clone)").Select(Cell).ToHashSet());
+		Assert.False(path.Contains((2, 3)) || path.Contains((6, 6)));
+		path.UnionWith(new[] { (2, 3), (6, 6) });
+		Assert.Contains((6, 6), Reached((2, 3), path));
+
+		Engine.Handle("frame " + GlobalVars.SolutionDuration);
+		Assert.DoesNotContain(GameObject.scene, marker => marker.name.EndsWith("Sol(Clone)"));
+		Engine.Handle("frame " + (GlobalVars.TimeBetweenSolutions - 1));
+		Assert.Null(GameObject.Find("BtnSol"));
+		Engine.Handle("frame 1");
+		Assert.NotNull(GameObject.Find("BtnSol"));
+		Assert.True(GlobalVars.CanUseSol);
+	}
+
+	[Fact]
 	public void ReachingTheExitKeepsTheBestTimeAndAddsTheReward()
 	{
 		Engine.Load("Scene2");
