@@ -39,9 +39,15 @@ public static class Engine
 			Walk(int.Parse(words[1]), int.Parse(words[2]));
 		else if (words[0] == "press")
 		{
-			Input.held.Add(Enum.Parse<KeyCode>(words[1]));
-			Frame(0.1f);
-			Input.held.Clear();
+			KeyCode key = Enum.Parse<KeyCode>(words[1]);
+			int frames = words.Length > 2 ? (int)Math.Round(float.Parse(words[2], CultureInfo.InvariantCulture) / 0.1f) : 1;
+			Input.down.Add(key);
+			for (int frame = 0; frame < frames && !Application.quitting; frame++)
+			{
+				Frame(0.1f);
+				Input.down.Clear();
+				LoadPending();
+			}
 		}
 		else if (words[0] == "tap")
 		{
@@ -55,6 +61,14 @@ public static class Engine
 			Application.LoadLevel(words[1]);
 		else
 			Console.WriteLine("unknown event: " + line);
+		LoadPending();
+	}
+
+	/// <summary>
+	/// A level that a script asked for starts once the frame or event is over.
+	/// </summary>
+	private static void LoadPending()
+	{
 		string level = Application.levelToLoad;
 		Application.levelToLoad = null;
 		if (level != null)

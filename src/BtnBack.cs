@@ -12,8 +12,8 @@ public class BtnBack : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// GetKey fires every frame the key is held, not just once.
-		if (Input.GetKey(KeyCode.Escape))
+		// GetKeyDown fires once a press, not every frame the key is held.
+		if (Input.GetKeyDown(KeyCode.Escape))
 			LeaveLevel();
 	}
 

@@ -10,7 +10,7 @@ public class InGameBtnPause : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 			LeaveLevel();
 	}
 

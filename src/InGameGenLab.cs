@@ -911,7 +911,7 @@ public class InGameGenLab: MonoBehaviour{
 		{
 			// Props go on random cells. Random.Range with int bounds excludes its maximum, so the
 			// last row and last column are never chosen.
-			for (i=0; i <GlobalVars.NbrOfStaticObj-1; i++) {
+			for (i=0; i <GlobalVars.NbrOfStaticObj; i++) {
 				
 				int idrow;
 				int idcol;

@@ -256,11 +256,11 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
 
-		public static bool GetKey(KeyCode key)
+		public static bool GetKeyDown(KeyCode key)
 		{
-			return held.Contains(key);
+			return down.Contains(key);
 		}
 	}
 

@@ -188,15 +188,28 @@ public class SceneTests : Fresh
 		Assert.Equal(interstitials + 1, GlobalVars.NbrOfIntertital);
 		Assert.Contains("RevMob.ShowFullscreen", log);
 		Assert.Equal("SceneMenu", Application.loadedLevelName);
+
+		// Ads off in the saved settings: the next launch starts no ad client, and the button still loads the menu.
+		GlobalVars.Params3[1] = "0";
+		GlobalVars.instance.SaveParams3();
+		GlobalVars.JustLaunched = true;
+		GlobalVars.revmob = null;
+		Engine.Load("Scene2");
+		Engine.Handle("walk 6 6");
+		log = Log(() => Engine.Handle("tap FinalScore"));
+		Assert.DoesNotContain("RevMob.ShowFullscreen", log);
+		Assert.Equal("SceneMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void EscapeLeavesTheMazeThenQuitsFromTheMenu()
 	{
 		Engine.Load("Scene2");
-		Engine.Handle("press Escape");
+		// Held for three frames, the key leaves once: the menu does not quit on it.
+		Engine.Handle("press Escape 0.3");
 		Assert.Equal(GameStatus.MainMenu, GlobalVars.CurrentStatus);
 		Assert.Equal("SceneMenu", Application.loadedLevelName);
+		Assert.False(Application.quitting);
 
 		string log = Log(() => Engine.Handle("press Escape"));
 		Assert.Contains("IABAndroid.stopBillingService", log);
@@ -205,6 +218,12 @@ public class SceneTests : Fresh
 		Application.quitting = false;
 		((BtnBack)GameObject.Find("BtnBack").GetComponent("BtnBack")).LevelName = "Scene2";
 		Engine.Handle("tap BtnBack");
+		Assert.Equal("Scene2", Application.loadedLevelName);
+
+		// The key still held as the maze starts does not send the player back to the menu.
+		Engine.Handle("load SceneMenu");
+		((BtnBack)GameObject.Find("BtnBack").GetComponent("BtnBack")).LevelName = "Scene2";
+		Engine.Handle("press Escape 0.3");
 		Assert.Equal("Scene2", Application.loadedLevelName);
 	}
 
