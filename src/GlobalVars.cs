@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 // Add as a component to a GameObject in each level so that
@@ -251,7 +250,7 @@ public class GlobalVars : MonoBehaviour
 		{		
 			// Filler for slots 6 to 9, which nothing else sets; "RienDuTout4" and "RienDuTout5"
 			// are what LoadParams3 treats as unset slots 4 and 5.
-			Params3[i] = RuntimeServices.op_Addition("RienDuTout", i.ToString());
+			Params3[i] = "RienDuTout" + i;
 			i++;
 		}
 		Params3[0] = VersionNbr;
