@@ -182,7 +182,7 @@ public class GlobalVars : MonoBehaviour
 			{
 				APP_IDS["Android"] = "YOUR_REVMOB_APP_ID";
 				APP_IDS["IOS"] = string.Empty;
-				revmob = RevMob.Start(GlobalVars.APP_IDS, "GameObject");
+				revmob = RevMob.Start(APP_IDS, "GameObject");
 				AdMobAndroid.init("YOUR_ADMOB_PUBLISHER_ID");
 				AdMobAndroid.createBanner(AdMobAndroidAd.SmartBanner, AdMobAdPlacement.BottomCenter);
 			}
@@ -243,7 +243,7 @@ public class GlobalVars : MonoBehaviour
 
 	public virtual void InitParams3()
 	{
-		int i = default(int);
+		int i;
 		Params3 = new string[10];
 		i = 0;
 		while (i < 10)
@@ -340,7 +340,7 @@ public class GlobalVars : MonoBehaviour
 	/// </summary>
 	public virtual int LoadMaze()
 	{
-		int i = default(int);
+		int i;
 		if (!EasySave.fileExists(_MazeFileName))
 			i = 0;
 		else

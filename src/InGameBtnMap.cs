@@ -33,8 +33,7 @@ public class InGameBtnMap : MonoBehaviour
 			// Cycles between view 0 (first person) and 1 (top map); with modulo 2, the fly camera
 			// branch is never reached.
 			GlobalVars.ActiveView = (GlobalVars.ActiveView + 1) % 2;
-			int i = GlobalVars.ActiveView;
-			if (i == 0)
+			if (GlobalVars.ActiveView == 0)
 			{
 				firstCam.enabled = true;
 				vBtnExit.SetActiveRecursively(true);
@@ -48,7 +47,7 @@ public class InGameBtnMap : MonoBehaviour
 				RenderSettings.fog = true;
 				topCam.enabled = false;
 			}
-			else if (i == 1)
+			else if (GlobalVars.ActiveView == 1)
 			{
 				firstCam.enabled = false;
 				vBtnExit.SetActiveRecursively(false);
@@ -61,7 +60,7 @@ public class InGameBtnMap : MonoBehaviour
 				topCam.enabled = true;
 				vBtnMap.SetActiveRecursively(false);
 			}
-			else if (i == 2)
+			else if (GlobalVars.ActiveView == 2)
 			{
 				firstCam.enabled = false;
 				flyCam.enabled = true;

@@ -27,10 +27,10 @@ public class InGameExit : MonoBehaviour
 		GlobalVars.instance.SaveMazeTime();
 		timecount = GlobalVars.CurrentMazeTime;
 		// Time in hundredths, e.g. 83.456 s gives 8345.
-		postedTime = (int)((float)(timecount * 100));
+		postedTime = (int)(timecount * 100);
 		// Adds this sub-level's reward to the saved points; Params3[4] must hold an integer string
 		// or int.Parse throws.
-		int leadboardPoints = (int)(int.Parse(GlobalVars.Params3[4]) + GlobalVars.EarnBalls[GlobalVars.CurrentSubLevelNbr]);
+		int leadboardPoints = int.Parse(GlobalVars.Params3[4]) + GlobalVars.EarnBalls[GlobalVars.CurrentSubLevelNbr];
 		GlobalVars.Params3[4] = leadboardPoints.ToString();
 		GlobalVars.instance.SaveParams3();
 
@@ -39,10 +39,10 @@ public class InGameExit : MonoBehaviour
 		}
 		vFinalScore.SetActiveRecursively(true);
 		// For example, 3725.5 s shows as 01:02:05.50.
-		hours = (int)((float)(timecount / 3600));
-		min = (int)((float)(timecount / 60 % 60));
-		sec = (int)((float)(timecount % 60));
-		fraction = (int)((float)((int)((float)(timecount * 100)) % 100));
+		hours = (int)(timecount / 3600);
+		min = (int)(timecount / 60 % 60);
+		sec = (int)(timecount % 60);
+		fraction = (int)(timecount * 100) % 100;
 		vFinalScoreLabel.text = string.Format("{0:00}:{1:00}:{2:00}.{3:00}", hours, min, sec, fraction);
 	}
 }

@@ -1,9 +1,10 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// No members; the type only serves as a component.
 /// </summary>
 [Serializable]
-public class InGameFirstPerson : global::UnityEngine.MonoBehaviour
+public class InGameFirstPerson : MonoBehaviour
 {
 }

@@ -352,10 +352,9 @@ public class InGameGenLab: MonoBehaviour{
 		// Goal is shared state. Once it is set to 1, every pending level of the recursion unwinds
 		// without trying further directions.
 		Goal = 0;
-		i = 0;
 		
 		//  Call to recursive function
-		SolveRecursion(i);
+		SolveRecursion(0);
 		
 		// Draw solution to SOLUTION Position.
 		ClearSol();
@@ -533,15 +532,15 @@ public class InGameGenLab: MonoBehaviour{
 		ClearMaze();
 		ClearSol();
 		
-		mAllCubes = new GameObject[(System.Int32)GlobalVars.MaxSize, (System.Int32)GlobalVars.MaxSize];
+		mAllCubes = new GameObject[(int)GlobalVars.MaxSize, (int)GlobalVars.MaxSize];
 							
-		mAllMaps = new GameObject[(System.Int32)GlobalVars.MaxSize, (System.Int32)GlobalVars.MaxSize];
+		mAllMaps = new GameObject[(int)GlobalVars.MaxSize, (int)GlobalVars.MaxSize];
 		
 		
-		mAllMapSol = new GameObject[(System.Int32)(GlobalVars.MaxSize*GlobalVars.MaxSize)];
-		mAllCubeSol = new GameObject[(System.Int32)(GlobalVars.MaxSize*GlobalVars.MaxSize)];
+		mAllMapSol = new GameObject[(int)(GlobalVars.MaxSize*GlobalVars.MaxSize)];
+		mAllCubeSol = new GameObject[(int)(GlobalVars.MaxSize*GlobalVars.MaxSize)];
 		
-		mAllCubeSolGrid = new int[(System.Int32)GlobalVars.MaxSize, (System.Int32)GlobalVars.MaxSize];
+		mAllCubeSolGrid = new int[(int)GlobalVars.MaxSize, (int)GlobalVars.MaxSize];
 			
 		SetTopCamera();
 		
@@ -570,7 +569,7 @@ public class InGameGenLab: MonoBehaviour{
 		oExit.transform.position = new Vector3(oExit.transform.position.x, oExit.transform.position.y, GetWorldCoord(GlobalVars.MaxSize-1,"y"));
 		
 		// Every entry is reset to -1 so the list starts empty for Refresh.
-		VisibleCell = new int[(System.Int32)(GlobalVars.MaxSize * GlobalVars.MaxSize), 2];
+		VisibleCell = new int[(int)(GlobalVars.MaxSize * GlobalVars.MaxSize), 2];
 		
 		for (int  i=0; i <GlobalVars.MaxSize * GlobalVars.MaxSize; i++) {
 			
@@ -1236,7 +1235,7 @@ public class InGameGenLab: MonoBehaviour{
 		GlobalVars.CurrentStatus = GameStatus.Playing;
 		
 		
-		StartNew((System.Int32)GlobalVars.MaxSize);
+		StartNew((int)GlobalVars.MaxSize);
 		
 		
 	}
