@@ -154,8 +154,8 @@ public class GlobalVars : MonoBehaviour
 			LoadParams3();
 			// Indexed by sub-level number, so both need one entry per sub-level (MaxNbrfSubLevel
 			// is 8).
-			CostBalls = new int[8] {0, 0, 2500, 5000, 9000, 15000, 24000, 40000};
-			EarnBalls = new int[8] {500, 700, 1000, 1400, 2000, 3000, 4000, 5000};
+			CostBalls = new int[] {0, 0, 2500, 5000, 9000, 15000, 24000, 40000};
+			EarnBalls = new int[] {500, 700, 1000, 1400, 2000, 3000, 4000, 5000};
 			// Six slots: sound, music, tab revert and the three rate-me flags; slot 3 starts at 0
 			// and the others are written below.
 			Params = new float[6];
@@ -167,7 +167,7 @@ public class GlobalVars : MonoBehaviour
 			}
 			Params[3] = 0;
 			LoadParams();
-			MazeTime = new float[8];
+			MazeTime = new float[MaxNbrfSubLevel];
 			i = 0;
 			// Only slots 0 to 6 are set here; slot 7 keeps the array default of 0.
 			while (i < 7)
