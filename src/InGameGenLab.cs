@@ -52,7 +52,7 @@ public class InGameGenLab: MonoBehaviour{
 	int		W = 8;
 	
 	GameObject oFirstPerson;
-	TapToMove oTabToMove;
+	TapToMove oTapToMove;
 	
 	int[,] 	SolPath;
 	int[,] 	StackCells;
@@ -915,15 +915,15 @@ public class InGameGenLab: MonoBehaviour{
 				int idrow;
 				int idcol;
 				
-				int CBnCBl;
+				int statObjIndex;
 				
 				
-				CBnCBl = UnityEngine.Random.Range(0, StatObj.Length);
+				statObjIndex = UnityEngine.Random.Range(0, StatObj.Length);
 				
 				idrow = UnityEngine.Random.Range(0, ROWS-1);
 				idcol = UnityEngine.Random.Range(0, COLS-1);
 				
-				mStaticObj[i] = Instantiate(StatObj[CBnCBl], new Vector3(GetWorldCoord(idcol,"x"), StatObj[CBnCBl].transform.position.y,GetWorldCoord(idrow,"y")), Quaternion.identity) as GameObject;
+				mStaticObj[i] = Instantiate(StatObj[statObjIndex], new Vector3(GetWorldCoord(idcol,"x"), StatObj[statObjIndex].transform.position.y,GetWorldCoord(idrow,"y")), Quaternion.identity) as GameObject;
 				
 				// The prop is parented to the cell so it appears and disappears with that cell.
 				mStaticObj[i].transform.parent = mAllCubes[idrow,idcol].transform;
@@ -1046,7 +1046,7 @@ public class InGameGenLab: MonoBehaviour{
 		int  cY;
 		int  curRow;
 		int  ncount;
-		int  neighborCount;
+		int  cellCount;
 		int  row;
 		
 		int [] current= null;
@@ -1057,7 +1057,7 @@ public class InGameGenLab: MonoBehaviour{
 		// Remember the start point so we know when we've come full circle.
 		current = new int[] { cX, cY };
 		cellCtr = 1;
-		neighborCount =ROWS * COLS;
+		cellCount =ROWS * COLS;
 		
 		curRow = 0;
 		
@@ -1072,7 +1072,7 @@ public class InGameGenLab: MonoBehaviour{
 		
 		
 		//**********************************
-		while (cellCtr < neighborCount ) {
+		while (cellCtr < cellCount ) {
 			
 		
 			
@@ -1188,8 +1188,8 @@ public class InGameGenLab: MonoBehaviour{
 	public virtual void  Main (){
 		
 		oFirstPerson = GameObject.Find("First Person");
-		oTabToMove = oFirstPerson.GetComponent("TapToMove") as TapToMove;
-		oTabToMove.kInverse = GlobalVars.IsTabRevert;
+		oTapToMove = oFirstPerson.GetComponent("TapToMove") as TapToMove;
+		oTapToMove.kInverse = GlobalVars.IsTabRevert;
 		
 		oCubeNS = GameObject.Find("CubeNS");
 		oCubeNW = GameObject.Find("CubeNW");
